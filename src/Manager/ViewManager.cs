@@ -55,7 +55,7 @@ namespace HomeScreenApp.Manager
                     HomeScreenWallpaper = $"/opt/usr/home/owner/media/Images/{fileName}";
                 }
 
-                Tizen.Log.Info(Common.Resources.LogTag, $"{HomeScreenWallpaper}");
+                Tizen.Log.Info(Common.Resources.LogTag, HomeScreenWallpaper);
                 // Reload is needed after a URL change so the view redraws with the new image.
                 HomeScreenView.ResourceUrl = HomeScreenWallpaper;
                 HomeScreenView.Reload();
@@ -78,7 +78,7 @@ namespace HomeScreenApp.Manager
             }
             catch
             {
-                Tizen.Log.Error(Common.Resources.LogTag, $"Catch Unknown Exception: ");
+                Tizen.Log.Error(Common.Resources.LogTag, "Catch Unknown Exception: ");
             }
         }
     }
